@@ -1,12 +1,7 @@
-using menuCodeo.Views.Econtact;
-using menuCodeo.Views.Gestion_de_Polizas;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using System.Data.Entity;
-using System.Data.Entity.Infrastructure;
-using System.Data.Entity.Internal.Linq;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -20,7 +15,7 @@ using System.Security.Policy;
 using System.Threading.Tasks;
 using System.Transactions;
 using tsl5;
-using static AccesoAvantRestApi.clasesComunesPol;
+using AccesoAvantRestApi.clasesComunesPol;
 
 
 namespace AccesoAvantRestApi
@@ -34,7 +29,7 @@ namespace AccesoAvantRestApi
   /// </summary>
   public partial class AccesoAvantRest
   {
-    private static string tokenAPI = "";
+    private static string tokenAPI => UtilidadesAPI.tokenAPI;
 
     /// <summary>
     /// Solicita los documentos de la póliza asociada al webservice Avant según un número de póliza ESPECÍFICO
@@ -110,7 +105,7 @@ namespace AccesoAvantRestApi
     {
       Documento datosFichero = new Documento();
 
-      // Sends the current static tokenAPI as a bearer token. The download is synchronous despite
+      // Sends the token that UtilidadesAPI.EstableceToken set as a bearer token. The download is synchronous despite
       // the async signature.
       var request = (HttpWebRequest)WebRequest.Create(url);
       request.Method = "GET";

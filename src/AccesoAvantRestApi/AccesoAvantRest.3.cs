@@ -9,16 +9,15 @@ using Newtonsoft.Json.Schema;
 using Newtonsoft.Json.Serialization;
 using AccesoAvantRestApi;
 using AccesoAvantRestApi.clasesPolizas;
-using AccesoAvantRestApi.clasesPolizas.Polizas;
+using static AccesoAvantRestApi.clasesPolizas.Polizas;
 using AccesoAvantRestApi.clasesPolizas.PolizasMoto;
-using AccesoAvantRestApi.clasesPolizas.PolizasXML;
+using static AccesoAvantRestApi.clasesPolizas.PolizasXML;
 using AccesoAvantRestApi.clasesPolizas.DatosAuto;
 using AccesoAvantRestApi.clasesPolizas.PolizasHogar;
-using AccesoAvantRestApi.clasesSuplemento;
 using bdGestionSeltefen;
 using tsl5.Bancos;
 using tsl5.Extensiones;
-using tsl5.Enumeraciones;
+using static tsl5.Enumeraciones;
 
 
 namespace AccesoAvantRestApi
@@ -40,7 +39,7 @@ namespace AccesoAvantRestApi
                 // it, so entities attached early are saved again by later calls.
                 gestionseltefenEntities bd = gestionseltefenEntities.NuevoContexto();
 
-                Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Inicio, "Inicio método `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.");
+                bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Inicio, "Inicio método `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.");
 
                 polizassg nuevaPoliza = new polizassg()
                 {
@@ -56,7 +55,7 @@ namespace AccesoAvantRestApi
                 // The full policy comes back as a dynamic JSON object. Holder and risk are taken
                 // out of it by serialising each part and deserialising it again into typed
                 // classes.
-                dynamic strPoliza = await ObtenerPoliza(poliza.id, poliza.insuranceLine.id);
+                dynamic strPoliza = await UtilidadesAPI.ObtenerPoliza(poliza.id, poliza.insuranceLine.id);
 
                 if (strPoliza != null)
                 {
@@ -70,25 +69,19 @@ namespace AccesoAvantRestApi
                     // empty list throws, and the outer catch then handles it.
                     string numeroPolizaMultitarificador = poliza.policyApplications[0].policyNumber;
 
-                    int idRamoAplicacion = ObtenerRamo(bd, poliza.insuranceLine.name);
-
-                    int idCompaniaAplicacion = ObtenerCompania(bd, poliza.policyApplications[0].quote.product.vendor.name, numeroPolizaMultitarificador);
-
-                    nuevaPoliza.companias = idCompaniaAplicacion;
-                    nuevaPoliza.ramos = idRamoAplicacion;
-                    // The company and branch are resolved before this line because the number is
+                    // The company and branch are resolved before the number, because the number is
                     // adjusted for that company and branch. It is stored in upper case.
-                    nuevaPoliza.NumeroPoliza = ApañarNúmeroPóliza(idCompaniaAplicacion, idRamoAplicacion, poliza.policyApplications[0].policyNumber).ToUpper();
+                    Utilidades.rellenarRamoCompania(bd, ref nuevaPoliza, poliza.insuranceLine.id, numeroPolizaMultitarificador, poliza.policyApplications[0].quote.product.vendor.name);
 
                     #region ------- Obtenemos el agente --------
-                    enumeraciones agente = null;
-                    enumeraciones subagente = null;
+                    agentes agente = null;
+                    subagentes subagente = null;
                     string nombreUsuarioEmisor = poliza.producerUser.name;
                     string correoUsuarioEmisor = poliza.producerUser.email;
 
                     // agente and subagente are filled through ref. Agent "3" is the fallback
                     // assignment when the issuing user could not be matched.
-                    ObtenerAgente(bd, nombreUsuarioEmisor, correoUsuarioEmisor, poliza.id.ToString(), ref agente, ref subagente);
+                    Utilidades.ObtenerAgente(bd, nombreUsuarioEmisor, correoUsuarioEmisor, poliza.id.ToString(), ref agente, ref subagente);
 
                     nuevaPoliza.agentes = agente;
                     nuevaPoliza.subagentes = subagente;
@@ -123,10 +116,9 @@ namespace AccesoAvantRestApi
                         // A missing payment block does not stop the import. The policy goes on
                         // with a null IBAN and is reported again by the invalid IBAN check further
                         // down.
-                        NotificarProblemaSeltefenSegunRamo(
+                        Utilidades.NotificarProblemaSeltefenSegunRamo(
                             string.Format($"Avant2: No ha llegado el IBAN"),
-                            $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault()?.ValorSubdato}",
-                            nuevaPoliza);
+                            $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault()?.ValorSubdato}");
 
                         string strAsunto = "No está llegando el objeto \"DatosFormaPago\"";
                         StringBuilder strbInformeDeError = new StringBuilder();
@@ -148,7 +140,7 @@ namespace AccesoAvantRestApi
 
                         // This sets the local variables to null only to drop the references. It
                         // has no other effect.
-                        Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Aviso, strAsunto, strbInformeDeError.ToString(), true);
+                        bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Aviso, strAsunto, strbInformeDeError.ToString(), true);
 
                         strAsunto = null;
                         strbInformeDeError = null;
@@ -212,10 +204,9 @@ namespace AccesoAvantRestApi
                     // Si el IBAN está mal informado en la póliza, lo informamos a mis compañeros de Slack e incluimos un log en la tabla Logs
                     if (!IBANCorrecto || nuevaPoliza.IBAN == null)
                     {
-                        NotificarProblemaSeltefenSegunRamo(
+                        Utilidades.NotificarProblemaSeltefenSegunRamo(
                             string.Format($"Avant2: Ha llegado un IBAN que no es válido."),
-                            $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPolizaMultitarificador}, con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}.",
-                            nuevaPoliza);
+                            $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPolizaMultitarificador}, con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}.");
 
                         string strAsunto = "Ha llegado un IBAN que no es válido";
                         StringBuilder strbInformeDeError = new StringBuilder();
@@ -237,7 +228,7 @@ namespace AccesoAvantRestApi
                             // Omitimos esta parte, solo es para informar en los logs, no merece la pena tocar nada crítico
                         }
                         
-                        Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Aviso, strAsunto, strbInformeDeError.ToString(), true);
+                        bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Aviso, strAsunto, strbInformeDeError.ToString(), true);
 
                         strAsunto = null;
                         strbInformeDeError = null;
@@ -254,7 +245,7 @@ namespace AccesoAvantRestApi
 
                     nuevaPoliza.FechaEfecto = eiacPoliza.Fechas.FechaEfectoInicial;
                     nuevaPoliza.FechaVencimiento = eiacPoliza.Fechas.FechaVencimiento;
-                    nuevaPoliza.idTipoCobro = ObtenerTipoCobroEiac(bd, eiacPoliza.FraccionPago.ToString());
+                    nuevaPoliza.idTipoCobro = Utilidades.ObtenerTipoCobroEiac(bd, eiacPoliza.FraccionPago.ToString());
 
                     // The hard-coded 5 is the id of the quote origin named in the trailing
                     // comment. It has to match that row in the database.
@@ -312,7 +303,7 @@ namespace AccesoAvantRestApi
                     nuevaPoliza.BienesAsegurados = poliza.risk.summary; // λ v1.05.019
 
                     nuevaPoliza.idMultitarificador = poliza.id;
-                    nuevaPoliza.idTipoPago = ObtenerTipoPago(bd, nuevaPoliza, eiacPoliza.OtrosDatos);
+                    nuevaPoliza.idTipoPago = Utilidades.ObtenerTipoPago(bd, nuevaPoliza, eiacPoliza.OtrosDatos);
 
                     // Obtenemos el NIF del documento para poder buscarlo si lo tenemos en la base de datos
                     string NIF = "";
@@ -914,7 +905,7 @@ namespace AccesoAvantRestApi
                     #region ---------- Recogemos los documentos de Avant2 ---------
                     // The full platform response and the EIAC data are stored as a Unicode JSON
                     // file, at two bytes per character.
-                    var res = new CodeoscopicV5(poliza, strPoliza, eiacPoliza);
+                    var res = new clasesPolizas.CodeoscopicV5(poliza, strPoliza, eiacPoliza);
                     var codeoscopic = JsonConvert.SerializeObject(res);
 
                     nuevaPoliza.ficheros = new ficheros()
@@ -940,7 +931,7 @@ namespace AccesoAvantRestApi
                     }
                     catch (Exception ex)
                     {
-                        Utilidades.AñadeLogNombre("Avant2", TipoLog.Error, "Excepción al llamar al método `SolicitarDocumentosDeLaAseguradoraPorNumeroDePoliza()` en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaParcial()`.", "", false, "", true, ex);
+                        bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", TipoLog.Error, "Excepción al llamar al método `SolicitarDocumentosDeLaAseguradoraPorNumeroDePoliza()` en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaParcial()`.", "", false, "", true, ex);
 
                         throw new Exception(ex.Message, ex);
                     }
@@ -989,7 +980,7 @@ namespace AccesoAvantRestApi
                         }
                         catch (Exception e2)
                         {
-                            Utilidades.AñadeLogNombre("Avant2", TipoLog.Error, "Excepción al intentar iterar la lista de documentos de la póliza en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.", "Es posible que no exista ningún documento.", false, "", true, e2);
+                            bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", TipoLog.Error, "Excepción al intentar iterar la lista de documentos de la póliza en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.", "Es posible que no exista ningún documento.", false, "", true, e2);
                         }
                     }
 

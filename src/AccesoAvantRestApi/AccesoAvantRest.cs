@@ -368,9 +368,8 @@ namespace AccesoAvantRestApi
         }
         /// <summary>
         /// Starts as a match and is cleared by the first test that differs. Postal code is compared
-        /// first, then the municipality lookup, then the street text rebuilt from pa. A non-null
-        /// result from ObTieneMunicipio counts as a mismatch here, so two addresses match only when
-        /// that lookup returns null.
+        /// first, then the municipality lookup, then the street text rebuilt from pa. A stored
+        /// address whose municipality is not found counts as a mismatch.
         /// </summary>
         private static bool EsLaMismaDireccion(gestionseltefenEntities bd, direcciones direccion, Address pa)
         {
@@ -381,7 +380,7 @@ namespace AccesoAvantRestApi
                 {
                     bIsTheSameDireccion = false;
                 }
-                else if (bd.ObTieneMunicipio(direccion.CodigoPostal.Trim(), direccion.municipios.Nombre.ToUpper().Trim()) != null)
+                else if (bd.ObTieneMunicipio(direccion.CodigoPostal.Trim(), direccion.municipios.Nombre.ToUpper().Trim()) == null)
                 {
                     bIsTheSameDireccion = false;
                 }

@@ -1,3 +1,5 @@
+using AccesoAvantRestApi.clasesPolizas;
+
 namespace AccesoAvantRestApi
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using bdGestionAsegasa;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -45,11 +45,11 @@ namespace AccesoAvantRestApi
                     {
                         // Line of business is looked up by the insurance line name, so a null
                         // insuranceLine ends in an exception here.
-                        ramos RamoPoliza = AccesoAvantRest.ObtenerRamo(_bd, this.insuranceLine.name);
                         // Only the first policy application is used; an empty array throws
                         // IndexOutOfRangeException and First() would throw
                         // InvalidOperationException, both turned into the rethrow below.
-                        companias Compania = AccesoAvantRest.ObtenerCompania(_bd, this.policyApplications[0].quote.product.vendor.name, this.policyApplications.First().policyNumber);
+                        companias Compania = Utilidades.ObtenerCompania(_bd, this.policyApplications[0].quote.product.vendor.name, this.policyApplications.First().policyNumber);
+                        ramos RamoPoliza = Utilidades.ObtenerRamo(_bd, this.insuranceLine.id, Compania.idCompania);
 
                         // Upper-cased after correction, so comparisons against this value should
                         // also be upper case.

@@ -6,7 +6,6 @@ using System.Net.Http;
 using bdGestionSeltefen;
 
 using System.Dynamic;
-using System.Data.Entity;
 using tsl5;
 
 namespace AccesoAvantRestApi

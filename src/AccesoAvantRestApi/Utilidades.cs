@@ -1,4 +1,4 @@
-using AccesoAvantRest;
+using static AccesoAvantRestApi.AccesoAvantRest;
 using bdGestionSeltefen;
 using Newtonsoft.Json;
 using System;
@@ -162,9 +162,7 @@ namespace AccesoAvantRestApi {
         nuevaPoliza.Coberturas = (sBrand + " " + sDescrip).Trim();
       }
 
-      // The result of Acortar is not assigned back to Coberturas, so this line leaves the property
-      // unchanged.
-      nuevaPoliza.Coberturas.Acortar(300);
+      nuevaPoliza.Coberturas = nuevaPoliza.Coberturas.Acortar(300);
 
       if (string.IsNullOrWhiteSpace(nuevaPoliza.Coberturas)) {
         nuevaPoliza.Coberturas = "No informado";
@@ -465,6 +463,23 @@ namespace AccesoAvantRestApi {
       }
       catch (Exception ex) {
         throw new Exception("Fallo en notificar problema seltefen: " + ex.Message, ex);
+      }
+    }
+
+    /// <summary>
+    /// Queues the notice that a policy went to agent "3" because its issuing user matched no agent
+    /// or subagent, with the "DEFECTO" mail account as sender.
+    /// </summary>
+    public static void GenerarRegistroCorreoAvant2Agente3(gestionseltefenEntities bd, ref BaseDatos.polizassg nuevaPoliza, string idPoliza, string correoUsuarioEmisor) {
+      try {
+        var cuentaDefecto = bd.cuentascorreo.First(x => x.Codigo == "DEFECTO");
+        var sAsunto = $"Avant2: importación al agente 3 de la póliza nº {nuevaPoliza.NumeroPoliza}";
+        var sCuerpo = $"No se pudo obtener información del usuario que realizó el alta del documento EIAC. Se ha incorporado al agente 3.{Environment.NewLine}" +
+          $"Nº de póliza: `{nuevaPoliza.NumeroPoliza}`{Environment.NewLine}Id en Avant2: `{idPoliza}`{Environment.NewLine}Usuario emisor: `{correoUsuarioEmisor}`";
+        correos.GeneraRegistroCorreo(bd, sAsunto, sCuerpo, cuentaDefecto, "incidencias@correo.example", "remitente@correo.example", "", null, false, "", "");
+      }
+      catch (Exception ex) {
+        throw new Exception("Fallo en generar registro correo agente 3: " + ex.Message, ex);
       }
     }
 
@@ -893,7 +908,7 @@ namespace AccesoAvantRestApi {
         if (direccion.CodigoPostal.Trim() != pa.postalCode.Trim()) {
           correcta = false;
         }
-        else if (bd.ObTieneMunicipio(direccion.CodigoPostal.Trim(), direccion.municipios.Nombre.ToUpper().Trim()) != null) {
+        else if (bd.ObTieneMunicipio(direccion.CodigoPostal.Trim(), direccion.municipios.Nombre.ToUpper().Trim()) == null) {
           correcta = false;
         }
         else if (direccion.Direccion.ToUpper().Trim() != ComponerDireccionConPoblacionDesdeXElementAddress(ref pa)) {
@@ -927,7 +942,7 @@ namespace AccesoAvantRestApi {
     /// This wraps the flat XML address as a Holder with a single address. OtrosDatosVia is used as
     /// the road number. Building, floor and door are left empty.
     /// </summary>
-    public static AccesoAvantRestApi.clasesComunesPol.Holder rellenarDomicilioXML(AccesoAvantRestApi.clasesPolizas.PolizasXML.DomicilioGeneral domicilioXML) {
+    public static AccesoAvantRestApi.clasesComunesPol.Holder rellenarDomicilioXML(AccesoAvantRestApi.clasesPolizas.PolizasXML.Domicilio domicilioXML) {
       AccesoAvantRestApi.clasesComunesPol.Holder dir = new AccesoAvantRestApi.clasesComunesPol.Holder();
       dir.addresses = new AccesoAvantRestApi.clasesComunesPol.Address[1];
       dir.addresses[0] = new AccesoAvantRestApi.clasesComunesPol.Address();

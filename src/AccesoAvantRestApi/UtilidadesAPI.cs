@@ -6,14 +6,14 @@ using System.Net;
 using System.Text;
 using AccesoAvantRestApi.clasesPolizas;
 using AccesoAvantRestApi.clasesPolizas.DatosAuto;
-using AccesoAvantRestApi.clasesPolizas.Polizas;
+using static AccesoAvantRestApi.clasesPolizas.Polizas;
 using AccesoAvantRestApi.clasesPolizas.PolizasDecesos;
 using AccesoAvantRestApi.clasesPolizas.PolizasHogar;
 using AccesoAvantRestApi.clasesPolizas.PolizasMoto;
 using AccesoAvantRestApi.clasesPolizas.PolizasSalud;
 using AccesoAvantRestApi.clasesPolizas.PolizasSeguroVida;
 using bdGestionSeltefen;
-using AccesoAvantRest;
+using static AccesoAvantRestApi.AccesoAvantRest;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 
@@ -25,7 +25,7 @@ namespace AccesoAvantRestApi
         /// Bearer token shared by every request in this class. It stays empty until EstableceToken
         /// succeeds, so that method has to run before any other call here.
         /// </summary>
-        private static string tokenAPI = "";
+        internal static string tokenAPI = "";
         private static string urlMain;
         private static string urlAutenti;
         private static string userName;
@@ -321,7 +321,7 @@ namespace AccesoAvantRestApi
             }
             catch (Exception ex)
             {
-                Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Error,
+                bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Error,
                     "Excepción al llamar al método `ObtenerPolizaParcialPorID()` con idPolizaParcial -> " + idPolizaParcial + " en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaParcial()`.",
                     "", false, "", true, ex);
                 return null;

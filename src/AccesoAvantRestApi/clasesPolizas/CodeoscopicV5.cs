@@ -1,8 +1,7 @@
-using PolizasXML;
+using static AccesoAvantRestApi.clasesPolizas.PolizasXML;
 using Newtonsoft.Json;
 using AccesoAvantRestApi.clasesComunesPol;
 using static AccesoAvantRestApi.clasesComunesPol.Holder;
-using AccesoAvantRestApi.clasesComunesCli;
 
 namespace AccesoAvantRestApi.clasesPolizas
 {

@@ -1,9 +1,8 @@
 using System;
-using PolizasXML;
+using static AccesoAvantRestApi.clasesPolizas.PolizasXML;
 using Newtonsoft.Json;
 using AccesoAvantRestApi.clasesComunesPol;
 using static AccesoAvantRestApi.clasesComunesPol.Holder;
-using AccesoAvantRestApi.clasesComunesCli;
 using bdGestionSeltefen;
 
 namespace AccesoAvantRestApi.clasesPolizas

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PolizasXML;
+using static AccesoAvantRestApi.clasesPolizas.PolizasXML;
 using Newtonsoft.Json;
 using AccesoAvantRestApi.clasesComunesPol;
 using static AccesoAvantRestApi.clasesComunesPol.Holder;
-using AccesoAvantRestApi.clasesComunesCli;
 using static AccesoAvantRestApi.clasesComunesPol.Quote;
 using bdGestionSeltefen;
 
@@ -40,10 +39,10 @@ namespace AccesoAvantRestApi.clasesPolizas
 			public string NumeroPolizaCorregido {
 				get {
                     try {
-                        ramos s = AccesoAvantRest.ObtenerRamo(_bd,insuranceLine.name);
                         // The insurer is looked up by the vendor name of the first application's
                         // quote product, together with that application's policy number.
-                        companias x = AccesoAvantRest.ObtenerCompania(_bd, policyApplications[0].quote.product.vendor.name, policyApplications.First().policyNumber);
+                        companias x = Utilidades.ObtenerCompania(_bd, policyApplications[0].quote.product.vendor.name, policyApplications.First().policyNumber);
+                        ramos s = Utilidades.ObtenerRamo(_bd, insuranceLine.id, x.idCompania);
                         return AccesoAvantRest.ApañarNúmeroPóliza(x, s, policyApplications[0].policyNumber).ToUpper();
                     } catch (Exception ex) {
                         throw new Exception(ex.Message,ex);

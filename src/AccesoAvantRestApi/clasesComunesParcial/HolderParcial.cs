@@ -1,7 +1,7 @@
-using AccesoDorladexRestApi.clasesComunesPol;
+using AccesoAvantRestApi.clasesComunesPol;
 using System.Collections.Generic;
 
-namespace AccesoDorladexRestApi.clasesComunesParcial
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Partial policyholder data for the provider's web service. Property names are lowercase so

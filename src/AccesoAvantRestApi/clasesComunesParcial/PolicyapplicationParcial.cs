@@ -1,8 +1,8 @@
-using AccesoDorladexRestApi.clasesComunesPol;
+using AccesoAvantRestApi.clasesComunesPol;
 using System.Collections.Generic;
 using System;
 
-namespace AccesoDorladexRestApi.clasesComunesParcial
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Partial policy application. It holds the quote only by id through quoteParcial, not the full

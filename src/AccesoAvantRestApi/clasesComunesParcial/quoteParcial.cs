@@ -1,4 +1,4 @@
-namespace AccesoDorladexRestApi.clasesComunesParcial
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Reference to a quote that holds only its id.

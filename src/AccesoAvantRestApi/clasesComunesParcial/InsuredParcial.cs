@@ -1,7 +1,7 @@
-using AccesoDorladexRestApi.clasesComunesPol;
+using AccesoAvantRestApi.clasesComunesPol;
 using System.Collections.Generic;
 
-namespace AccesoDorladexRestApi.clasesComunesParcial
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Insured person in partial form, with the same fields as HolderParcial. A field added to one

@@ -1,8 +1,8 @@
-using AccesoDorladexRestApi.clasesComunesPol;
+using AccesoAvantRestApi.clasesComunesPol;
 using System.Collections.Generic;
 using System;
 
-namespace AccesoDorladexRestApi.clasesComunesParcial
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Partial main quote. Value-type members (DateTime, float, int, bool) can't be null, so

@@ -1,5 +1,5 @@
-using AccesoDorladexRestApi.clasesComunesPol;
-namespace AccesoDorladexRestApi.clasesComunesParcial
+using AccesoAvantRestApi.clasesComunesPol;
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Product modality. Rating defaults to 0 when absent.

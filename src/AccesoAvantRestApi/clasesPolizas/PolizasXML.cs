@@ -1,4 +1,4 @@
-namespace AccesoDorladexRestApi.clasesPolizas {
+namespace AccesoAvantRestApi.clasesPolizas {
     /// <summary>
     /// Container only. The XML types are nested public classes so XmlSerializer can reach them.
     /// Moving them out changes no element names, because names come from the attributes and

@@ -1,6 +1,6 @@
-using AccesoDorladexRestApi.clasesComunesPol;
+using AccesoAvantRestApi.clasesComunesPol;
 using System;
-namespace AccesoDorladexRestApi.clasesComunesParcial
+namespace AccesoAvantRestApi.clasesComunesParcial
 {
     /// <summary>
     /// Partial product. The id is an int here, while quote ids are strings.
