@@ -34,6 +34,7 @@ namespace bdGestionSeltefen
         public ObjectSet<documentosasolicitar> documentosasolicitar => new ObjectSet<documentosasolicitar>(this);
         public ObjectSet<cuentascorreo> cuentascorreo => new ObjectSet<cuentascorreo>(this);
         public ObjectSet<correos> correos => new ObjectSet<correos>(this);
+        public ObjectSet<logs> logs => new ObjectSet<logs>(this);
 
         public void AddToentidades(entidades entidad) => entidades.AddObject(entidad);
         public void AddTodirecciones(direcciones direccion) => new ObjectSet<direcciones>(this).AddObject(direccion);
