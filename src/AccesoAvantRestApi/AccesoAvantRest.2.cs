@@ -105,8 +105,8 @@ namespace AccesoAvantRestApi
     {
       Documento datosFichero = new Documento();
 
-      // Sends the token that UtilidadesAPI.EstableceToken set as a bearer token. The download is synchronous despite
-      // the async signature.
+      // Sends the token that UtilidadesAPI.EstableceToken set as a bearer token. The download is
+      // synchronous despite the async signature.
       var request = (HttpWebRequest)WebRequest.Create(url);
       request.Method = "GET";
       request.ContentType = "application/pdf";

@@ -43,12 +43,12 @@ namespace AccesoAvantRestApi
                 {
                     try
                     {
-                        // Line of business is looked up by the insurance line name, so a null
-                        // insuranceLine ends in an exception here.
                         // Only the first policy application is used; an empty array throws
                         // IndexOutOfRangeException and First() would throw
                         // InvalidOperationException, both turned into the rethrow below.
                         companias Compania = Utilidades.ObtenerCompania(_bd, this.policyApplications[0].quote.product.vendor.name, this.policyApplications.First().policyNumber);
+                        // Line of business is looked up by the insurance line id, so a null
+                        // insuranceLine ends in an exception here.
                         ramos RamoPoliza = Utilidades.ObtenerRamo(_bd, this.insuranceLine.id, Compania.idCompania);
 
                         // Upper-cased after correction, so comparisons against this value should
