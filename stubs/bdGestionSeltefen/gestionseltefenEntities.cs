@@ -36,9 +36,9 @@ namespace bdGestionSeltefen
         public ObjectSet<correos> correos => new ObjectSet<correos>(this);
         public ObjectSet<logs> logs => new ObjectSet<logs>(this);
 
-        public void AddToentidades(entidades entidad) => entidades.AddObject(entidad);
-        public void AddTodirecciones(direcciones direccion) => new ObjectSet<direcciones>(this).AddObject(direccion);
-        public void AddToentidadespolizas(entidadespolizas entidadPoliza) => new ObjectSet<entidadespolizas>(this).AddObject(entidadPoliza);
+        public void AddToentidades(entidades entidad) => Añadir(entidad);
+        public void AddTodirecciones(direcciones direccion) => Añadir(direccion);
+        public void AddToentidadespolizas(entidadespolizas entidadPoliza) => Añadir(entidadPoliza);
 
         public int GuardarCambios()
         {
