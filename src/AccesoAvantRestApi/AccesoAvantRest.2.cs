@@ -114,7 +114,7 @@ namespace AccesoAvantRestApi
 
       try
       {
-        var response = request.GetResponse();
+        using var response = request.GetResponse();
         var strReader = response.GetResponseStream();
 
         byte[] bytes;
@@ -152,6 +152,8 @@ namespace AccesoAvantRestApi
     {
       try
       {
+        numPoliza = numPoliza.Trim();
+
         //--> VALLE HERMOSO - 0013: el número de poliza es de 11 cifras
 
         if (compania.Codigo == "0013"
@@ -182,9 +184,8 @@ namespace AccesoAvantRestApi
       {
         throw new Exception("Fallo al apañar el número de poliza: " + ex.Message, ex);
       }
-      // Every result is trimmed and upper-cased, but each company rule above is checked against
-      // the untrimmed input, so surrounding spaces count toward the 11-digit length and the
-      // leading-zero test.
+      // Every result is trimmed and upper-cased. The company rules above are checked against the
+      // trimmed input.
       return numPoliza.Trim().ToUpper();
     }
 

@@ -103,12 +103,12 @@ namespace AccesoAvantRestApi
                     bool IBANCorrecto = false;
                     // The lookup is case-insensitive on both sides. The value is only used to add
                     // the quotation id to the warnings below.
-                    clasesPolizas.PolizasXML.OtrosDatos xDatoCodigo = eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantPaymentType".ToLower()).FirstOrDefault();
+                    clasesPolizas.PolizasXML.OtrosDatos xDatoCodigo = eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault();
                     if (eiacPoliza.GestionCobro != null && eiacPoliza.GestionCobro.DatosFormaPago != null)
                     {
-                        // This assumes DatosCuentaCorriente is present whenever DatosFormaPago is.
-                        // A null here throws and aborts the whole import.
-                        nuevaPoliza.IBAN = eiacPoliza.GestionCobro.DatosFormaPago.DatosCuentaCorriente.IBAN;
+                        // Without DatosCuentaCorriente the IBAN stays null and is reported as not
+                        // valid below.
+                        nuevaPoliza.IBAN = eiacPoliza.GestionCobro.DatosFormaPago.DatosCuentaCorriente?.IBAN;
                     }
                     else
                     {
@@ -148,18 +148,20 @@ namespace AccesoAvantRestApi
                     }
 
 
+                    string ibanRecibido = nuevaPoliza.IBAN;
+
                     // Si hay IBAN
-                    if (nuevaPoliza.IBAN.NothingAVacio().ToUpper().StartsWith("ES"))
+                    if (nuevaPoliza.IBAN.NothingAVacio().ToUpper().StartsWith("ES") || Right(nuevaPoliza.IBAN, 24).ToUpper().StartsWith("ES"))
                     {
                         #region ---------- Empezamos a comprobar que el IBAN sea correcto --------
                         // Primero, tenemos en cuenta si llega en un formato como: `predomiciliacion/1234567890ESWK12345678901234567890`. De darse este caso, nos quedamos con la parte del IBAN
                         if (nuevaPoliza.IBAN.Length > 24)
                         {
-                            // Spanish IBANs are 24 characters long. Anything longer is cut to its
-                            // first 24, which assumes the IBAN comes at the start of the string.
-                            // For example, "ES91…(24 chars)/extra" keeps "ES91…" when its checksum
-                            // is valid.
-                            string ibanReducido = nuevaPoliza.IBAN.Substring(0, 24);
+                            // Spanish IBANs are 24 characters long. Anything longer keeps its first
+                            // 24 when it starts with "ES", as in "ES91…(24 chars)/extra", and its
+                            // last 24 otherwise, as in the prefixed format above. The part is kept
+                            // when its checksum is valid.
+                            string ibanReducido = nuevaPoliza.IBAN.ToUpper().StartsWith("ES") ? nuevaPoliza.IBAN.Substring(0, 24) : Right(nuevaPoliza.IBAN, 24);
 
                             if (Genericas.IBANCorrecto(ibanReducido))
                             {
@@ -210,9 +212,8 @@ namespace AccesoAvantRestApi
 
                         string strAsunto = "Ha llegado un IBAN que no es válido";
                         StringBuilder strbInformeDeError = new StringBuilder();
-                        // {2} is always empty here, because every invalid path already cleared the
-                        // IBAN.
-                        strbInformeDeError.AppendFormat("Ha llegado un IBAN que no es válido en la respuesta que nos ha enviado Avant2, en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.{0}Nº de póliza original: `{1}`{0}IBAN que ha llegado: `{2}`", Environment.NewLine, numeroPolizaMultitarificador, nuevaPoliza.IBAN);
+                        // {2} is the IBAN as it arrived, before the checks above cleared it.
+                        strbInformeDeError.AppendFormat("Ha llegado un IBAN que no es válido en la respuesta que nos ha enviado Avant2, en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.{0}Nº de póliza original: `{1}`{0}IBAN que ha llegado: `{2}`", Environment.NewLine, numeroPolizaMultitarificador, ibanRecibido);
 
                         try
                         {
@@ -379,9 +380,9 @@ namespace AccesoAvantRestApi
                     }
                     #endregion ------- Añadimos dirección --------
 
-                    // This throws when the holder has no primary phone, unlike the owner branch,
-                    // which falls back to a non-primary phone.
-                    entidadPoliza.Telefono1 = holder.phones.Where(x => x.primary == true).FirstOrDefault().number;
+                    // Without a primary phone this stays empty, unlike the owner branch, which
+                    // falls back to a non-primary phone.
+                    entidadPoliza.Telefono1 = holder.phones.Where(x => x.primary == true).FirstOrDefault()?.number;
                     if (holder.phones.Where(x => x.primary == false).Count() != 0)
                     {
                         entidadPoliza.Telefono2 = holder.phones.Where(x => x.primary == false).FirstOrDefault().number.NothingAVacio().Trim();
@@ -561,11 +562,10 @@ namespace AccesoAvantRestApi
                             }
 
                             // The count check covers more than one phone of any kind. If every
-                            // phone is primary, FirstOrDefault returns null and this throws.
-                            entidadPolizaProp.Telefono2 = prop.phones.Count() > 1 ? prop.phones.Where(x => x.primary == false).FirstOrDefault().number : "";
-                            // Likewise, there must be a primary email whenever the list is not
-                            // empty.
-                            entidadPolizaProp.Email = prop.emails.Count() > 0 ? prop.emails.Where(x => x.primary == true).FirstOrDefault().address : "";
+                            // phone is primary, FirstOrDefault returns null and this stays empty.
+                            entidadPolizaProp.Telefono2 = prop.phones.Count() > 1 ? prop.phones.Where(x => x.primary == false).FirstOrDefault()?.number : "";
+                            // Likewise, the email stays empty when none is primary.
+                            entidadPolizaProp.Email = prop.emails.Count() > 0 ? prop.emails.Where(x => x.primary == true).FirstOrDefault()?.address : "";
                             entidadPolizaProp.EsPropietario = true;
 
                             #region ----- Si llegan a vacío, intentamos obtenerlos de la CIF de la entidad --------
@@ -774,10 +774,11 @@ namespace AccesoAvantRestApi
                                 #endregion ------- Añadimos dirección --------
 
                                 // The count checks use the total number of phones. The primary and
-                                // non-primary lookups can still return null and throw.
-                                entidadPolizaCondOc.Telefono1 = condOc.phones.Count() > 0 ? condOc.phones.Where(x => x.primary == true).FirstOrDefault().number : "";
-                                entidadPolizaCondOc.Telefono2 = condOc.phones.Count() > 1 ? condOc.phones.Where(x => x.primary == false).FirstOrDefault().number : "";
-                                entidadPolizaCondOc.Email = condOc.emails.Count() > 0 ? condOc.emails.Where(x => x.primary == true).FirstOrDefault().address : "";
+                                // non-primary lookups can still return null, which leaves the field
+                                // empty.
+                                entidadPolizaCondOc.Telefono1 = condOc.phones.Count() > 0 ? condOc.phones.Where(x => x.primary == true).FirstOrDefault()?.number : "";
+                                entidadPolizaCondOc.Telefono2 = condOc.phones.Count() > 1 ? condOc.phones.Where(x => x.primary == false).FirstOrDefault()?.number : "";
+                                entidadPolizaCondOc.Email = condOc.emails.Count() > 0 ? condOc.emails.Where(x => x.primary == true).FirstOrDefault()?.address : "";
                                 entidadPolizaCondOc.EsConductorOcasional = true;
 
                                 #region ----- Si llegan a vacío, intentamos obtenerlos de la CIF de la entidad --------
@@ -1008,10 +1009,9 @@ namespace AccesoAvantRestApi
             }
             catch (Exception ex)
             {
-                // This runs inside the catch, so poliza.policyApplications must still hold an
-                // element here. If the original failure was an empty list, this line throws again
-                // and replaces the wrapped exception.
-                string refPoliza = poliza.policyApplications[0].policyNumber;
+                // This runs inside the catch. If the original failure was an empty list, the
+                // number is left empty and the wrapped exception is kept.
+                string refPoliza = poliza.policyApplications?.FirstOrDefault()?.policyNumber;
                 throw new Exception($"Error en Póliza: {refPoliza} {ex.Message}", ex);
             }
         }

@@ -325,12 +325,10 @@ namespace AccesoAvantRestApi
             bool bDireccionPostalContieneInformacionSuficiente = false;
             try
             {
-                // Convert.ToInt32 throws on a postal code that is not numeric, and the catch below
-                // rethrows it. One malformed stored address therefore aborts the whole search in
-                // BuscarSiExisteDireccionEnBD instead of just being skipped. The checks for "0"
-                // and "00000" run first, but a value of "000" is still rejected only through the >
-                // 0 test.
-                if (direccion != null && !string.IsNullOrWhiteSpace(direccion.CodigoPostal) && direccion.CodigoPostal != "0" && direccion.CodigoPostal != "00000" && Convert.ToInt32(direccion.CodigoPostal) > 0 && !string.IsNullOrWhiteSpace(direccion.CodigoMunicipio) && !string.IsNullOrWhiteSpace(direccion.Direccion))
+                // A postal code that is not numeric makes the address count as not sufficient, so
+                // BuscarSiExisteDireccionEnBD just skips it. The checks for "0" and "00000" run
+                // first, but a value of "000" is still rejected only through the > 0 test.
+                if (direccion != null && !string.IsNullOrWhiteSpace(direccion.CodigoPostal) && direccion.CodigoPostal != "0" && direccion.CodigoPostal != "00000" && int.TryParse(direccion.CodigoPostal, out int iCodigoPostal) && iCodigoPostal > 0 && !string.IsNullOrWhiteSpace(direccion.CodigoMunicipio) && !string.IsNullOrWhiteSpace(direccion.Direccion))
                 {
                     bDireccionPostalContieneInformacionSuficiente = true;
                 }

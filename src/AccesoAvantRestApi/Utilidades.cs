@@ -49,13 +49,13 @@ namespace AccesoAvantRestApi {
       var otroDatoQuotationID = eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault();
 
       if (eiacPoliza.GestionCobro != null && eiacPoliza.GestionCobro.DatosFormaPago != null) {
-        nuevaPoliza.IBAN = eiacPoliza.GestionCobro.DatosFormaPago.DatosCuentaCorriente.IBAN;
+        nuevaPoliza.IBAN = eiacPoliza.GestionCobro.DatosFormaPago.DatosCuentaCorriente?.IBAN;
       }
       else {
-        // The quotation id is looked up again here with FirstOrDefault().ValorSubdato, so this
-        // line throws if OtrosDatos has no "avantQuotaionId" entry.
+        // The quotation id is looked up again here. Without an "avantQuotaionId" entry it is left
+        // empty.
         NotificarProblemaSeltefenSegunRamo($"Avant2: No ha llegado el IBAN",
-          $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPoliza} con número de presupuesto en Avant2 {eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault().ValorSubdato}");
+          $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPoliza} con número de presupuesto en Avant2 {eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault()?.ValorSubdato}");
 
         var sAsunto = "No está llegando el objeto \"DatosFormaPago\"";
         var sCuerpo = new StringBuilder();
@@ -74,13 +74,15 @@ namespace AccesoAvantRestApi {
         BaseDatos.Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Error, sAsunto, sCuerpo.ToString(), true, "", false);
       }
 
+      var ibanRecibido = nuevaPoliza.IBAN;
+
       // 28/03/2023: comprobación de IBAN
-      if (nuevaPoliza.IBAN.NothingAVacio().ToUpper().StartsWith("ES")) {
-        // Longer values keep just their first 24 characters. For example, "ES91 2100..." with
-        // trailing text is checked on the 24-character prefix only, and that prefix is stored only
-        // if it validates.
+      if (nuevaPoliza.IBAN.NothingAVacio().ToUpper().StartsWith("ES") || Right(nuevaPoliza.IBAN, 24).ToUpper().StartsWith("ES")) {
+        // Longer values keep 24 characters: the first 24 when they start with "ES", as in
+        // "ES91 2100..." with trailing text, and the last 24 otherwise, as in
+        // "predomiciliacion/1234567890ES91...". That part is stored only if it validates.
         if (nuevaPoliza.IBAN.Length > 24) {
-          var ibanEnUnaLinea = nuevaPoliza.IBAN.Substring(0, 24);
+          var ibanEnUnaLinea = nuevaPoliza.IBAN.ToUpper().StartsWith("ES") ? nuevaPoliza.IBAN.Substring(0, 24) : Right(nuevaPoliza.IBAN, 24);
 
           if (Genericas.IBANCorrecto(ibanEnUnaLinea)) {
             nuevaPoliza.IBAN = ibanEnUnaLinea;
@@ -107,17 +109,16 @@ namespace AccesoAvantRestApi {
       }
 
       // The notice is sent whenever no valid IBAN remains, including when the payment data never
-      // arrived. At this point IBAN is always null, so the logged "IBAN que ha llegado" shows as
-      // empty.
+      // arrived. The logged "IBAN que ha llegado" is the value before the checks above.
       if (!ibanEncontrado || nuevaPoliza.IBAN == null) {
         NotificarProblemaSeltefenSegunRamo($"Avant2: Ha llegado un IBAN que no es válido.",
-          $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPoliza}, con número de presupuesto en Avant2 {otroDatoQuotationID.ValorSubdato}.");
+          $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPoliza}, con número de presupuesto en Avant2 {otroDatoQuotationID?.ValorSubdato}.");
 
         var sAsunto = $"Ha llegado un IBAN que no es válido";
         var sCuerpo = new StringBuilder();
         sCuerpo.AppendFormat($"Ha llegado un IBAN que no es válido en la respuesta que nos ha enviado Avant2, en `Servicio_Gestion_Seltefen.ProcesosAvant2.CrearPolizaCompleta()`.{Environment.NewLine}" +
           $"Nº de póliza original: `{numeroPoliza}`{Environment.NewLine}" +
-          $"IBAN que ha llegado: `{nuevaPoliza.IBAN}`");
+          $"IBAN que ha llegado: `{ibanRecibido}`");
 
         try {
           if (otroDatoQuotationID != null && int.Parse(otroDatoQuotationID.ValorSubdato) > 0) {
@@ -180,6 +181,8 @@ namespace AccesoAvantRestApi {
     /// </summary>
     public static string ApañarNúmeroPóliza(BaseDatos.companias compania, BaseDatos.ramos ramo, String numPoliza) {
       try {
+        numPoliza = numPoliza.Trim();
+
         if (compania.Codigo == "0013" && numPoliza.Length != 11) {
           numPoliza = Right(numPoliza, 11).PadLeft(11, '0');
         }
@@ -889,8 +892,8 @@ namespace AccesoAvantRestApi {
 
       try {
         // The postal code must parse as an integer greater than zero. Text that isn't numeric
-        // makes Convert throw, which is rethrown as a failure of the whole import.
-        if (direccion != null && !string.IsNullOrWhiteSpace(direccion.CodigoPostal) && direccion.CodigoPostal != "0" && direccion.CodigoPostal != "00000" && Convert.ToInt32(direccion.CodigoPostal) > 0 && !string.IsNullOrWhiteSpace(direccion.CodigoMunicipio) && !string.IsNullOrWhiteSpace(direccion.Direccion)) {
+        // makes the address count as not sufficient.
+        if (direccion != null && !string.IsNullOrWhiteSpace(direccion.CodigoPostal) && direccion.CodigoPostal != "0" && direccion.CodigoPostal != "00000" && int.TryParse(direccion.CodigoPostal, out int iCodigoPostal) && iCodigoPostal > 0 && !string.IsNullOrWhiteSpace(direccion.CodigoMunicipio) && !string.IsNullOrWhiteSpace(direccion.Direccion)) {
           correcta = true;
         }
       }
@@ -946,8 +949,8 @@ namespace AccesoAvantRestApi {
       AccesoAvantRestApi.clasesComunesPol.Holder dir = new AccesoAvantRestApi.clasesComunesPol.Holder();
       dir.addresses = new AccesoAvantRestApi.clasesComunesPol.Address[1];
       dir.addresses[0] = new AccesoAvantRestApi.clasesComunesPol.Address();
-      dir.addresses[0].postalCode = domicilioXML.CodigoPostal.ToString();
-      dir.addresses[0].town = new clasesComunesPol.Town() { name = domicilioXML.Poblacion, province = new AccesoAvantRestApi.clasesComunesPol.Province() { name = domicilioXML.Provincia.ToString() } };
+      dir.addresses[0].postalCode = domicilioXML.CodigoPostal;
+      dir.addresses[0].town = new clasesComunesPol.Town() { name = domicilioXML.Poblacion, province = new AccesoAvantRestApi.clasesComunesPol.Province() { name = domicilioXML.Provincia } };
       dir.addresses[0].roadName = domicilioXML.NombreVia;
       dir.addresses[0].roadType = new clasesComunesPol.IdNameComun() { name = domicilioXML.ClaseVia };
       dir.addresses[0].roadNumber = domicilioXML.OtrosDatosVia;

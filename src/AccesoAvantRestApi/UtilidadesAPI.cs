@@ -57,7 +57,7 @@ namespace AccesoAvantRestApi
 
             try
             {
-                WebResponse response = request.GetResponse();
+                using WebResponse response = request.GetResponse();
                 Stream strReader = response.GetResponseStream();
                 StreamReader objReader = new StreamReader(strReader);
                 string responseBody = objReader.ReadToEnd();
@@ -93,7 +93,7 @@ namespace AccesoAvantRestApi
 
             try
             {
-                WebResponse response = request.GetResponse();
+                using WebResponse response = request.GetResponse();
                 Stream strReader = response.GetResponseStream();
 
                 using (MemoryStream ms = new MemoryStream())
@@ -137,7 +137,7 @@ namespace AccesoAvantRestApi
 
                 try
                 {
-                    WebResponse response = request.GetResponse();
+                    using WebResponse response = request.GetResponse();
                     Stream strReader = response.GetResponseStream();
                     StreamReader objReader = new StreamReader(strReader);
                     string responseBody = objReader.ReadToEnd();
@@ -171,7 +171,7 @@ namespace AccesoAvantRestApi
 
             try
             {
-                WebResponse response = request.GetResponse();
+                using WebResponse response = request.GetResponse();
                 Stream strReader = response.GetResponseStream();
                 StreamReader objReader = new StreamReader(strReader);
                 string responseBody = objReader.ReadToEnd();
@@ -263,7 +263,7 @@ namespace AccesoAvantRestApi
                     request.Headers.Add("Authorization", "Bearer " + tokenAPI);
                     request.Headers.Add("X-Client-App", "seltefen");
 
-                    WebResponse response = request.GetResponse();
+                    using WebResponse response = request.GetResponse();
                     Stream strReader = response.GetResponseStream();
                     StreamReader objReader = new StreamReader(strReader);
                     string responseBody = objReader.ReadToEnd();
@@ -305,7 +305,7 @@ namespace AccesoAvantRestApi
 
             try
             {
-                WebResponse response = request.GetResponse();
+                using WebResponse response = request.GetResponse();
                 Stream strReader = response.GetResponseStream();
                 StreamReader objReader = new StreamReader(strReader);
                 string responseBody = objReader.ReadToEnd();
@@ -362,7 +362,7 @@ namespace AccesoAvantRestApi
 
             try
             {
-                WebResponse response = request.GetResponse();
+                using WebResponse response = request.GetResponse();
                 Stream strReader = response.GetResponseStream();
                 StreamReader objReader = new StreamReader(strReader);
                 string responseBody = objReader.ReadToEnd();
@@ -414,7 +414,7 @@ namespace AccesoAvantRestApi
                     request.Headers.Add("Authorization", "Bearer " + tokenAPI);
                     request.Headers.Add("X-Client-App", "seltefen");
 
-                    WebResponse response = request.GetResponse();
+                    using WebResponse response = request.GetResponse();
                     Stream strReader = response.GetResponseStream();
                     StreamReader objReader = new StreamReader(strReader);
                     string responseBody = objReader.ReadToEnd();

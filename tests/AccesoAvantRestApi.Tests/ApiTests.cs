@@ -93,7 +93,9 @@ namespace AccesoAvantRestApi.Tests
         [Fact]
         public async Task ObtenerXMLPolizas_da_el_informe_EIAC_del_rango()
         {
-            servidor.Escribir(Auto(3701, "2025-04-02"), Datos.Eiac(3701, "90000000A", "ES9121000418450200051332"));
+            string ceros = "</DescripcionRiesgo><RiesgoAutos><Propietario><PersonaFisica><Domicilio><CodigoPostal>08001</CodigoPostal><Provincia>08</Provincia></Domicilio></PersonaFisica></Propietario></RiesgoAutos>";
+            servidor.Escribir(Auto(3701, "2025-04-02"), Datos.Eiac(3701, "90000000A", "ES9121000418450200051332").Replace("</DescripcionRiesgo>", ceros)
+                .Replace("<IBAN>", "<Entidad>0049</Entidad><Oficina>0182</Oficina><DC>05</DC><Cuenta>0200051332</Cuenta><IBAN>"));
             servidor.Escribir(Auto(3702, "2025-05-02"), Datos.Eiac(3702, "90000000A", "ES9121000418450200051332"));
 
             string xml = await UtilidadesAPI.ObtenerXMLPolizas(new DateTime(2025, 4, 1), new DateTime(2025, 4, 30));
@@ -102,6 +104,12 @@ namespace AccesoAvantRestApi.Tests
             PolizasXML.Poliza poliza = Assert.Single(eiac.Objetos);
             Assert.Equal("3701", poliza.DatosPoliza.IdPoliza);
             Assert.Equal("ES9121000418450200051332", poliza.GestionCobro.DatosFormaPago.DatosCuentaCorriente.IBAN);
+            StringWriter escrito = new StringWriter();
+            new XmlSerializer(typeof(PolizasXML.ProcesosEIAC)).Serialize(escrito, eiac);
+            foreach (string elemento in new[] { "<CodigoPostal>08001<", "<Provincia>08<", "<Entidad>0049<", "<Oficina>0182<", "<DC>05<", "<Cuenta>0200051332<" })
+            {
+                Assert.Contains(elemento, escrito.ToString());
+            }
         }
 
         [Fact]

@@ -26,10 +26,11 @@ namespace AccesoAvantRestApi.Tests
             };
         }
 
-        private polizassg Cobro(int id, string iban)
+        private polizassg Cobro(int id, string iban, Func<string, string> cambiar = null)
         {
             polizassg poliza = new polizassg();
-            Utilidades.rellenarCobro(bd, ref poliza, Datos.LeerEiac(Datos.Eiac(id, "94000000A", iban, "TR", new string('x', 310))), Listada(id), "N" + id);
+            string eiac = Datos.Eiac(id, "94000000A", iban, "TR", new string('x', 310));
+            Utilidades.rellenarCobro(bd, ref poliza, Datos.LeerEiac(cambiar == null ? eiac : cambiar(eiac)), Listada(id), "N" + id);
             return poliza;
         }
 
@@ -56,6 +57,9 @@ namespace AccesoAvantRestApi.Tests
             Assert.Null(Cobro(7005, "ES9121000418450200051333").IBAN);
             Assert.Null(Cobro(7006, "DE89370400440532013000").IBAN);
             Assert.Contains(bd.correos, x => x.Cuerpo.Contains("IBAN que no es válido en la poliza nº N7006,"));
+            Assert.Equal("ES9121000418450200051332", Cobro(7007, "predomiciliacion/1234567890ES9121000418450200051332").IBAN);
+            Assert.Null(Cobro(7008, null, x => x.Replace("avantQuotaionId", "otroDato")).IBAN);
+            Assert.Null(Cobro(7009, "ES9121000418450200051332", x => x.Replace("<DatosCuentaCorriente><IBAN>ES9121000418450200051332</IBAN></DatosCuentaCorriente>", "<ClaseFormaPago>TARJETA</ClaseFormaPago>")).IBAN);
         }
 
         [Fact]

@@ -137,11 +137,11 @@ namespace AccesoAvantRestApi.Tests
         [Fact]
         public void rellenarDomicilioXML_pasa_el_domicilio_EIAC_a_una_direccion()
         {
-            PolizasXML.Domicilio domicilio = new PolizasXML.Domicilio { ClaseVia = "Calle", NombreVia = "Mayor", OtrosDatosVia = "5", CodigoPostal = 28013, Poblacion = "Madrid", Provincia = 28 };
+            PolizasXML.Domicilio domicilio = new PolizasXML.Domicilio { ClaseVia = "Calle", NombreVia = "Mayor", OtrosDatosVia = "5", CodigoPostal = "08001", Poblacion = "Barcelona", Provincia = "08" };
 
             Address direccion = Utilidades.rellenarDomicilioXML(domicilio).addresses.Single();
 
-            Assert.Equal(("28013", "Madrid", "28", "Mayor", "Calle", "5"), (direccion.postalCode, direccion.town.name, direccion.town.province.name, direccion.roadName, direccion.roadType.name, direccion.roadNumber));
+            Assert.Equal(("08001", "Barcelona", "08", "Mayor", "Calle", "5"), (direccion.postalCode, direccion.town.name, direccion.town.province.name, direccion.roadName, direccion.roadType.name, direccion.roadNumber));
         }
     }
 }

@@ -97,6 +97,39 @@ namespace AccesoAvantRestApi.Tests
         }
 
         [Fact]
+        public async Task CrearPolizaCompleta_sin_datos_principales_ni_cuenta_y_con_IBAN_tras_prefijo()
+        {
+            JObject tomador = Datos.Persona("95000000A", "Ines", "Tomadora");
+            tomador["phones"][0]["primary"] = false;
+            JObject propietario = Datos.Persona("95000001B", "Pedro", "Propio");
+            propietario["emails"][0]["primary"] = false;
+            propietario["phones"] = JArray.FromObject(new[] { new { number = "611", primary = true }, new { number = "622", primary = true } });
+            JObject ocasional = Datos.Persona("95000003D", "Olga", "Ocasional");
+            ocasional["phones"][0]["primary"] = ocasional["emails"][0]["primary"] = false;
+            string sinCuenta = Datos.Eiac(5005, "95000000A", "X").Replace("<DatosCuentaCorriente><IBAN>X</IBAN></DatosCuentaCorriente>", "<ClaseFormaPago>TARJETA</ClaseFormaPago>");
+
+            JObject eva = Datos.Persona("95000004E", "Eva", "Prefijo");
+            JObject ocasional2 = Datos.Persona("95000005F", "Omar", "Ocasional");
+            ocasional2["phones"] = propietario["phones"];
+
+            polizassg p = await Importar(Datos.Poliza(5005, "2025-06-06", "Car", "Autos", "MAPFRE", "5005", "msoler@avant2.example", tomador, Vehiculo(propietario, tomador, ocasional)), sinCuenta);
+            polizassg q = await Importar(Datos.Poliza(5006, "2025-06-07", "Car", "Autos", "MAPFRE", "5006", "msoler@avant2.example", eva, Vehiculo(eva, eva, ocasional2)),
+                Datos.Eiac(5006, "95000004E", "predomiciliacion/1234567890ES9121000418450200051332"));
+
+            Assert.Null(p.IBAN);
+            string Contacto(polizassg poliza, string nif)
+            {
+                entidadespolizas e = poliza.entidadespolizas.Single(x => x.entidades.CIF == nif);
+                return $"{e.Telefono1}/{e.Telefono2}/{e.Email}";
+            }
+            Assert.Equal("/695000000/ines@correo.example", Contacto(p, "95000000A"));
+            Assert.Equal("611//pedro@correo.example", Contacto(p, "95000001B"));
+            Assert.Equal("/695000003/olga@correo.example", Contacto(p, "95000003D"));
+            Assert.Equal("611//omar@correo.example", Contacto(q, "95000005F"));
+            Assert.Equal("ES9121000418450200051332", q.IBAN);
+        }
+
+        [Fact]
         public async Task CrearPolizaCompleta_reutiliza_la_persona_y_su_direccion()
         {
             JObject tomador = Datos.Persona("93000000A", "Marcos", "Vuelve", Datos.Direccion("Pez", "12", "28004", "Madrid"));

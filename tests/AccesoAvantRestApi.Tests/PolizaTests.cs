@@ -32,10 +32,12 @@ namespace AccesoAvantRestApi.Tests
             {
                 Assert.Equal("23456789012", apañar(Compania("0013"), Ramo("1"), "123456789012"));
                 Assert.Equal("00000012345", apañar(Compania("0013"), Ramo("1"), "12345"));
+                Assert.Equal("12345678901", apañar(Compania("0013"), Ramo("1"), " 12345678901 "));
                 Assert.Equal("AB123", apañar(Compania("0008"), Ramo("1"), "ab-12-3"));
                 Assert.Equal("0123", apañar(Compania("0021"), Ramo("1"), "123"));
                 Assert.Equal("0123", apañar(Compania("0021"), Ramo("1-2"), "123"));
                 Assert.Equal("0123", apañar(Compania("0021"), Ramo("1-2"), "0123"));
+                Assert.Equal("0123", apañar(Compania("0021"), Ramo("1-2"), " 123"));
                 Assert.Equal("123", apañar(Compania("0021"), Ramo("2-1"), "123"));
                 Assert.Equal("A-1", apañar(Compania("0030"), Ramo("1"), " a-1 "));
             }

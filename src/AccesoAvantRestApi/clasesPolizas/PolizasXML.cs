@@ -898,20 +898,17 @@ namespace AccesoAvantRestApi.clasesPolizas {
             private string nombreViaField;
             
             /// <summary>
-            /// Numeric postal code, so leading zeros are lost on round trip: "08001" reads as 8001
-            /// and is written back as "8001". The other address classes use ushort, and the
-            /// legal-person address uses int, for the same value.
+            /// A string, as in the other address classes, so leading zeros survive a round trip:
+            /// "08001" is written back as "08001".
             /// </summary>
-            private int codigoPostalField;
+            private string codigoPostalField;
             
             private string poblacionField;
             
             /// <summary>
-            /// int here, byte in the personal addresses and string in
-            /// TomadorPersonaJuridicaDomicilio. Leading zeros are lost in every numeric variant:
-            /// "08" becomes 8.
+            /// A string in every address class, so "08" keeps its leading zero.
             /// </summary>
-            private int provinciaField;
+            private string provinciaField;
             
             private string claseViaField;
             
@@ -926,7 +923,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public int CodigoPostal {
+            public string CodigoPostal {
                 get {
                     return this.codigoPostalField;
                 }
@@ -944,7 +941,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public int Provincia {
+            public string Provincia {
                 get {
                     return this.provinciaField;
                 }
@@ -1323,16 +1320,16 @@ namespace AccesoAvantRestApi.clasesPolizas {
             private string nombreViaField;
             
             /// <summary>
-            /// ushort drops leading zeros ("08001" becomes 8001) and rejects values above 65535.
+            /// A string, so leading zeros are kept ("08001" stays "08001").
             /// </summary>
-            private ushort codigoPostalField;
+            private string codigoPostalField;
             
             private string poblacionField;
             
             /// <summary>
-            /// byte: 0–255 only, and leading zeros are dropped ("08" becomes 8).
+            /// A string, so leading zeros are kept ("08" stays "08").
             /// </summary>
-            private byte provinciaField;
+            private string provinciaField;
             
             private string claseViaField;
             
@@ -1347,7 +1344,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public ushort CodigoPostal {
+            public string CodigoPostal {
                 get {
                     return this.codigoPostalField;
                 }
@@ -1365,7 +1362,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public byte Provincia {
+            public string Provincia {
                 get {
                     return this.provinciaField;
                 }
@@ -1578,16 +1575,16 @@ namespace AccesoAvantRestApi.clasesPolizas {
             private string nombreViaField;
             
             /// <summary>
-            /// The same postal-code rule as the owner address: numeric, with leading zeros lost.
+            /// The same postal-code rule as the owner address: a string, with leading zeros kept.
             /// </summary>
-            private ushort codigoPostalField;
+            private string codigoPostalField;
             
             private string poblacionField;
             
             /// <summary>
-            /// byte range 0–255. Leading zeros are not kept.
+            /// A string. Leading zeros are kept.
             /// </summary>
-            private byte provinciaField;
+            private string provinciaField;
             
             private string claseViaField;
             
@@ -1602,7 +1599,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public ushort CodigoPostal {
+            public string CodigoPostal {
                 get {
                     return this.codigoPostalField;
                 }
@@ -1620,7 +1617,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public byte Provincia {
+            public string Provincia {
                 get {
                     return this.provinciaField;
                 }
@@ -1859,35 +1856,32 @@ namespace AccesoAvantRestApi.clasesPolizas {
         public class DatosCuentaCorriente {
             
             /// <summary>
-            /// Numeric bank code, so a code such as "0049" is read as 49 and written back as "49"
-            /// without padding.
+            /// A string, so a bank code such as "0049" is written back as "0049".
             /// </summary>
-            private ushort entidadField;
+            private string entidadField;
             
             /// <summary>
-            /// ushort drops leading zeros, so "0182" becomes 182 on write.
+            /// A string, so "0182" keeps its leading zero on write.
             /// </summary>
-            private ushort oficinaField;
+            private string oficinaField;
             
             /// <summary>
-            /// byte holds 0–255. A check-digit pair such as "05" is written back as "5".
+            /// A string, so a check-digit pair such as "05" is written back as "05".
             /// </summary>
-            private byte dcField;
+            private string dcField;
             
             /// <summary>
-            /// ulong accepts up to 20 digits but drops leading zeros: "0200051332" becomes
-            /// 200051332. Callers that rebuild the account number must pad it back to its full
-            /// width themselves.
+            /// A string, so "0200051332" keeps its full width.
             /// </summary>
-            private ulong cuentaField;
+            private string cuentaField;
             
             /// <summary>
-            /// Kept as a string, so unlike the numeric bank fields its leading zeros and letters
-            /// survive as received.
+            /// Kept as a string, like the bank fields, so its leading zeros and letters survive as
+            /// received.
             /// </summary>
             private string iBANField;
             
-            public ushort Entidad {
+            public string Entidad {
                 get {
                     return this.entidadField;
                 }
@@ -1896,7 +1890,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public ushort Oficina {
+            public string Oficina {
                 get {
                     return this.oficinaField;
                 }
@@ -1908,7 +1902,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
             /// <summary>
             /// DC is kept as the property name and element name as written, in upper case.
             /// </summary>
-            public byte DC {
+            public string DC {
                 get {
                     return this.dcField;
                 }
@@ -1917,7 +1911,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public ulong Cuenta {
+            public string Cuenta {
                 get {
                     return this.cuentaField;
                 }
@@ -2035,16 +2029,15 @@ namespace AccesoAvantRestApi.clasesPolizas {
             private string nombreViaField;
             
             /// <summary>
-            /// int here, whereas the natural-person address uses ushort for the same element.
-            /// Leading zeros are lost in both.
+            /// A string here and in the natural-person address. Leading zeros are kept in both.
             /// </summary>
-            private int codigoPostalField;
+            private string codigoPostalField;
             
             private string poblacionField;
             
             /// <summary>
-            /// A string, unlike the numeric Provincia elsewhere, so this one keeps leading zeros
-            /// and any text as received.
+            /// A string, like Provincia elsewhere, so it keeps leading zeros and any text as
+            /// received.
             /// </summary>
             private string provinciaField;
             
@@ -2061,7 +2054,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public int CodigoPostal {
+            public string CodigoPostal {
                 get {
                     return this.codigoPostalField;
                 }
@@ -2214,16 +2207,16 @@ namespace AccesoAvantRestApi.clasesPolizas {
             private string nombreViaField;
             
             /// <summary>
-            /// ushort: values above 65535 throw on read, and leading zeros are dropped.
+            /// A string, so leading zeros are kept.
             /// </summary>
-            private ushort codigoPostalField;
+            private string codigoPostalField;
             
             private string poblacionField;
             
             /// <summary>
-            /// byte range 0–255, with leading zeros dropped.
+            /// A string, with leading zeros kept.
             /// </summary>
-            private byte provinciaField;
+            private string provinciaField;
             
             private string claseViaField;
             
@@ -2238,7 +2231,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public ushort CodigoPostal {
+            public string CodigoPostal {
                 get {
                     return this.codigoPostalField;
                 }
@@ -2256,7 +2249,7 @@ namespace AccesoAvantRestApi.clasesPolizas {
                 }
             }
             
-            public byte Provincia {
+            public string Provincia {
                 get {
                     return this.provinciaField;
                 }
