@@ -379,10 +379,9 @@ namespace AccesoAvantRestApi {
 
             break;
           case "0044":
-            // enumeraciones1 is assumed to be loaded and to hold the collection type, where
-            // "TCO.S" is semiannual. A null value throws and is rethrown as a payment-type
-            // failure.
-            if (poliza.ramos.Codigo == "1" && poliza.enumeraciones1.Codigo == "TCO.S") {
+            // The collection type is read from idTipoCobro, which callers set before this, where
+            // "TCO.S" is semiannual.
+            if (poliza.ramos.Codigo == "1" && poliza.idTipoCobro == bd.enumeraciones.First(x => x.Codigo == "TCO.S").idEnumeracion) {
               resultado = bd.enumeraciones.First(x => x.Codigo == "TIPP.CIA").idEnumeracion;
               poliza.IBAN = "";
             }
@@ -508,7 +507,7 @@ namespace AccesoAvantRestApi {
             codigo = "0045";
             break;
           case "GENERALI ON":
-            if (numeroPoliza.ToUpper().StartsWith("04")) {
+            if (numeroPoliza.Trim().ToUpper().StartsWith("04")) {
               codigo = "0025";
             }
             else {

@@ -70,7 +70,7 @@ namespace AccesoAvantRestApi.Tests
                 polizassg poliza = new polizassg
                 {
                     companias = bd.companias.Single(x => x.Codigo == compania), ramos = bd.ramos.Single(x => x.Codigo == ramo),
-                    IBAN = iban, enumeraciones1 = bd.enumeraciones.Single(x => x.Codigo == cobro)
+                    IBAN = iban, idTipoCobro = Id(cobro)
                 };
                 return (Utilidades.ObtenerTipoPago(bd, poliza), poliza.IBAN);
             }

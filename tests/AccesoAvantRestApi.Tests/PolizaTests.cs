@@ -62,6 +62,7 @@ namespace AccesoAvantRestApi.Tests
         {
             Assert.Equal("0027", Utilidades.ObtenerCompania(bd, "axa", "1").Codigo);
             Assert.Equal("0025", Utilidades.ObtenerCompania(bd, "Generali On", "04123").Codigo);
+            Assert.Equal("0025", Utilidades.ObtenerCompania(bd, "Generali On", " 04124").Codigo);
             Assert.Equal("0008", Utilidades.ObtenerCompania(bd, "GENERALI ON", "05123").Codigo);
             Assert.Equal("0060", Utilidades.ObtenerCompania(bd, "Mutua de Salud", "1").Codigo);
             Exception ex = Assert.Throws<Exception>(() => Utilidades.ObtenerCompania(bd, "Desconocida", "1"));
