@@ -118,7 +118,7 @@ namespace AccesoAvantRestApi
                         // down.
                         Utilidades.NotificarProblemaSeltefenSegunRamo(
                             string.Format($"Avant2: No ha llegado el IBAN"),
-                            $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault()?.ValorSubdato}");
+                            $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}");
 
                         string strAsunto = "No está llegando el objeto \"DatosFormaPago\"";
                         StringBuilder strbInformeDeError = new StringBuilder();

@@ -52,10 +52,9 @@ namespace AccesoAvantRestApi {
         nuevaPoliza.IBAN = eiacPoliza.GestionCobro.DatosFormaPago.DatosCuentaCorriente?.IBAN;
       }
       else {
-        // The quotation id is looked up again here. Without an "avantQuotaionId" entry it is left
-        // empty.
+        // Without an "avantQuotaionId" entry the quotation id is left empty.
         NotificarProblemaSeltefenSegunRamo($"Avant2: No ha llegado el IBAN",
-          $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPoliza} con número de presupuesto en Avant2 {eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault()?.ValorSubdato}");
+          $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPoliza} con número de presupuesto en Avant2 {otroDatoQuotationID?.ValorSubdato}");
 
         var sAsunto = "No está llegando el objeto \"DatosFormaPago\"";
         var sCuerpo = new StringBuilder();
