@@ -117,7 +117,7 @@ namespace AccesoAvantRestApi
                         // with a null IBAN and is reported again by the invalid IBAN check further
                         // down.
                         Utilidades.NotificarProblemaSeltefenSegunRamo(
-                            string.Format($"Avant2: No ha llegado el IBAN"),
+                            $"Avant2: No ha llegado el IBAN",
                             $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}");
 
                         string strAsunto = "No está llegando el objeto \"DatosFormaPago\"";
@@ -207,7 +207,7 @@ namespace AccesoAvantRestApi
                     if (!IBANCorrecto || nuevaPoliza.IBAN == null)
                     {
                         Utilidades.NotificarProblemaSeltefenSegunRamo(
-                            string.Format($"Avant2: Ha llegado un IBAN que no es válido."),
+                            $"Avant2: Ha llegado un IBAN que no es válido.",
                             $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPolizaMultitarificador}, con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}.");
 
                         string strAsunto = "Ha llegado un IBAN que no es válido";
@@ -430,7 +430,7 @@ namespace AccesoAvantRestApi
                     // This is saved now so the policyholder exists before the owner and driver
                     // checks, which look up entities by CIF.
                     bd.AddToentidadespolizas(entidadPoliza);
-                    ((System.Data.Objects.ObjectContext)bd).SaveChanges();
+                    bd.SaveChanges();
                     #endregion ------- Aquí se procesa el tomador -------
 
                     #region ------ ESPECIAL AUTOS o MOTOS -------------
@@ -594,7 +594,7 @@ namespace AccesoAvantRestApi
                             #endregion ----- Si llegan a vacío, intentamos obtenerlos de la CIF de la entidad --------
 
                             bd.AddToentidadespolizas(entidadPolizaProp);
-                            ((System.Data.Objects.ObjectContext)bd).SaveChanges();
+                            bd.SaveChanges();
 
                             // Luego la regresamos a Null
                             entidadProp = null;
@@ -695,7 +695,7 @@ namespace AccesoAvantRestApi
                             #endregion ----- Si llegan a vacío, intentamos obtenerlos de la CIF de la entidad --------
 
                             bd.AddToentidadespolizas(entidadPolizaCond);
-                            ((System.Data.Objects.ObjectContext)bd).SaveChanges();
+                            bd.SaveChanges();
 
                             entidadCond = null;
                             dirEntidadCond = null;
@@ -807,7 +807,7 @@ namespace AccesoAvantRestApi
                                 #endregion ----- Si llegan a vacío, intentamos obtenerlos de la CIF de la entidad --------
 
                                 bd.AddToentidadespolizas(entidadPolizaCondOc);
-                                ((System.Data.Objects.ObjectContext)bd).SaveChanges();
+                                bd.SaveChanges();
 
                                 entidadCondOc = null;
                                 dirEntidadCondOc = null;
@@ -901,7 +901,7 @@ namespace AccesoAvantRestApi
                     {
                         bd.polizassg.AddObject(nuevaPoliza);
                     }
-                    ((System.Data.Objects.ObjectContext)bd).SaveChanges();
+                    bd.SaveChanges();
 
                     #region ---------- Recogemos los documentos de Avant2 ---------
                     // The full platform response and the EIAC data are stored as a Unicode JSON

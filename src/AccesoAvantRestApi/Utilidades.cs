@@ -238,7 +238,7 @@ namespace AccesoAvantRestApi {
           if (policyApp.issuedDocuments != null) {
             // The dynamic JSON is serialized and read back as a typed list so that each document's
             // url and name can be read directly.
-            var jsonDocumentos = (string)JsonConvert.SerializeObject(policyApp.issuedDocuments);
+            string jsonDocumentos = JsonConvert.SerializeObject(policyApp.issuedDocuments);
             List<clasesComunesPol.IssuedDocument> documentosPoliza = JsonConvert.DeserializeObject<List<clasesComunesPol.IssuedDocument>>(jsonDocumentos);
 
             foreach (var documento in documentosPoliza) {
