@@ -313,13 +313,11 @@ namespace AccesoAvantRestApi
                     // the key used to find existing entities by CIF.
                     if (eiacPoliza.Tomador.PersonaFisica != null)
                     {
-                        var PersonaFisica = eiacPoliza.Tomador.PersonaFisica;
-                        NIF = PersonaFisica.IdPersona;
+                        NIF = eiacPoliza.Tomador.PersonaFisica.IdPersona;
                     }
                     else
                     {
-                        var PersonaJuridica = eiacPoliza.Tomador.PersonaJuridica;
-                        NIF = PersonaJuridica.IdPersona;
+                        NIF = eiacPoliza.Tomador.PersonaJuridica.IdPersona;
                     }
                     bool rellenaEntidad = false;
                     // This matches on the CIF column. Duplicate rows with the same CIF resolve to
@@ -906,8 +904,7 @@ namespace AccesoAvantRestApi
                     #region ---------- Recogemos los documentos de Avant2 ---------
                     // The full platform response and the EIAC data are stored as a Unicode JSON
                     // file, at two bytes per character.
-                    var res = new clasesPolizas.CodeoscopicV5(poliza, strPoliza, eiacPoliza);
-                    var codeoscopic = JsonConvert.SerializeObject(res);
+                    var codeoscopic = JsonConvert.SerializeObject(new clasesPolizas.CodeoscopicV5(poliza, strPoliza, eiacPoliza));
 
                     nuevaPoliza.ficheros = new ficheros()
                     {

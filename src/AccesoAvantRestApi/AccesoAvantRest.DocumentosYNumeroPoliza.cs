@@ -196,14 +196,12 @@ namespace AccesoAvantRestApi
     /// </summary>
     public static string Right(string str, int Length)
     {
-      string txt = "";
       if (Length == 0 || str == null)
         return "";
       int TotalLength = str.Length;
       if (Length >= TotalLength)
         return str;
-      txt = str.Substring((TotalLength - Length), Length);
-      return txt;
+      return str.Substring(TotalLength - Length, Length);
     }
 
 

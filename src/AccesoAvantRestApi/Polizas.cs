@@ -53,9 +53,7 @@ namespace AccesoAvantRestApi
 
                         // Upper-cased after correction, so comparisons against this value should
                         // also be upper case.
-                        string numeropoliza = AccesoAvantRest.ApañarNúmeroPóliza(Compania, RamoPoliza, this.policyApplications[0].policyNumber).ToUpper();
-
-                        return numeropoliza;
+                        return AccesoAvantRest.ApañarNúmeroPóliza(Compania, RamoPoliza, this.policyApplications[0].policyNumber).ToUpper();
                     }
                     catch (Exception ex)
                     {

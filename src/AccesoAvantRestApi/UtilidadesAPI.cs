@@ -301,8 +301,6 @@ namespace AccesoAvantRestApi
             request.Headers.Add("Authorization", "Bearer " + tokenAPI);
             request.Headers.Add("X-Client-App", "seltefen");
 
-            string jsonPolizaParcial = "";
-
             try
             {
                 using WebResponse response = request.GetResponse();
@@ -312,12 +310,7 @@ namespace AccesoAvantRestApi
                 logs.GeneraLog(null, null, 0, null, "insurancesParcial", idPolizaParcial, false,
                     "AccesoAvantRest");
 
-                JsonSerializerSettings settings = new JsonSerializerSettings();
-                settings.MetadataPropertyHandling = MetadataPropertyHandling.Ignore;
-
-                jsonPolizaParcial = responseBody;
-
-                return jsonPolizaParcial;
+                return responseBody;
             }
             catch (Exception ex)
             {
@@ -350,11 +343,10 @@ namespace AccesoAvantRestApi
             // caller.
             using (var streamWriter = new StreamWriter(request.GetRequestStream()))
             {
-                string pa = "PolicyApplications";
                 // Asks for a PolicyApplications report between the two dates, including
                 // descendants. The response is expected to carry the report address in its url
                 // field.
-                string json = "{\"type\": \"" + pa + "\", \"fromDate\": " + sFechaInicio + ", \"toDate\": " +
+                string json = "{\"type\": \"PolicyApplications\", \"fromDate\": " + sFechaInicio + ", \"toDate\": " +
                     sFechaFin + ", \"includeDescendants\": true}";
                 streamWriter.Write(json);
                 streamWriter.Flush();
