@@ -55,14 +55,14 @@ namespace AccesoAvantRestApi
                 // The full policy comes back as a dynamic JSON object. Holder and risk are taken
                 // out of it by serialising each part and deserialising it again into typed
                 // classes.
-                dynamic strPoliza = await UtilidadesAPI.ObtenerPoliza(poliza.id, poliza.insuranceLine.id);
+                dynamic polizaExtendida = await UtilidadesAPI.ObtenerPoliza(poliza.id, poliza.insuranceLine.id);
 
-                if (strPoliza != null)
+                if (polizaExtendida != null)
                 {
-                    string holderJson = JsonConvert.SerializeObject(strPoliza.holder);
+                    string holderJson = JsonConvert.SerializeObject(polizaExtendida.holder);
                     // The risk is kept as a JSON string so it can be deserialised later into
                     // RiskAuto, RiskMoto or RiskHogar, depending on the insurance line.
-                    string risk = JsonConvert.SerializeObject(strPoliza.risk);
+                    string risk = JsonConvert.SerializeObject(polizaExtendida.risk);
                     clasesComunesPol.Holder holder = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(holderJson);
 
                     // Only the first policy application is used everywhere in this method. An
@@ -445,13 +445,13 @@ namespace AccesoAvantRestApi
                         {
                             RiskAuto riskAuto = JsonConvert.DeserializeObject<RiskAuto>(risk);
 
-                            var res1 = JsonConvert.SerializeObject(riskAuto.owner);
-                            var res2 = JsonConvert.SerializeObject(riskAuto.primaryDriver);
-                            var res3 = JsonConvert.SerializeObject(riskAuto.secondaryDriver);
+                            var propJson = JsonConvert.SerializeObject(riskAuto.owner);
+                            var condJson = JsonConvert.SerializeObject(riskAuto.primaryDriver);
+                            var condOcJson = JsonConvert.SerializeObject(riskAuto.secondaryDriver);
 
-                            prop = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(res1);
-                            cond = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(res2);
-                            condOc = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(res3);
+                            prop = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(propJson);
+                            cond = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(condJson);
+                            condOc = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(condOcJson);
 
                             nuevaPoliza.Matricula = riskAuto.registrationPlate;
                             // brand.name and model.name are null-checked, but vehicle, model and
@@ -472,13 +472,13 @@ namespace AccesoAvantRestApi
                         {
                             RiskMoto riskMoto = JsonConvert.DeserializeObject<RiskMoto>(risk);
 
-                            var res1 = JsonConvert.SerializeObject(riskMoto.owner);
-                            var res2 = JsonConvert.SerializeObject(riskMoto.primaryDriver);
-                            var res3 = JsonConvert.SerializeObject(riskMoto.secondaryDriver);
+                            var propJson = JsonConvert.SerializeObject(riskMoto.owner);
+                            var condJson = JsonConvert.SerializeObject(riskMoto.primaryDriver);
+                            var condOcJson = JsonConvert.SerializeObject(riskMoto.secondaryDriver);
 
-                            prop = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(res1);
-                            cond = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(res2);
-                            condOc = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(res3);
+                            prop = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(propJson);
+                            cond = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(condJson);
+                            condOc = JsonConvert.DeserializeObject<clasesComunesPol.Holder>(condOcJson);
 
                             nuevaPoliza.Matricula = riskMoto.registrationPlate;
                             var marca = riskMoto.vehicle.model.brand.name != null ? riskMoto.vehicle.model.brand.name : "";
@@ -659,11 +659,11 @@ namespace AccesoAvantRestApi
                             };
 
                             // Ordenamos por "primary desc", para que quede el primero el primary = true
-                            List<clasesComunesPol.Phone> holderPhones = cond.phones.OrderByDescending(x => x.primary)
+                            List<clasesComunesPol.Phone> condPhones = cond.phones.OrderByDescending(x => x.primary)
                                 .ToList();
 
-                            entidadPolizaCond.Telefono1 = holderPhones.Count > 0 ? holderPhones[0].number : "";
-                            entidadPolizaCond.Telefono2 = holderPhones.Count > 1 ? holderPhones[1].number : "";
+                            entidadPolizaCond.Telefono1 = condPhones.Count > 0 ? condPhones[0].number : "";
+                            entidadPolizaCond.Telefono2 = condPhones.Count > 1 ? condPhones[1].number : "";
                             entidadPolizaCond.Email = cond.emails.Count() > 0 ? cond.emails.OrderByDescending(x => x.primary).FirstOrDefault().address : "";
                             entidadPolizaCond.EsConductorHabitual = true;
 
@@ -697,7 +697,7 @@ namespace AccesoAvantRestApi
 
                             entidadCond = null;
                             dirEntidadCond = null;
-                            holderPhones = null;
+                            condPhones = null;
                         }
                         #endregion ---- Conductor habitual -----
 
@@ -904,14 +904,14 @@ namespace AccesoAvantRestApi
                     #region ---------- Recogemos los documentos de Avant2 ---------
                     // The full platform response and the EIAC data are stored as a Unicode JSON
                     // file, at two bytes per character.
-                    var codeoscopic = JsonConvert.SerializeObject(new clasesPolizas.CodeoscopicV5(poliza, strPoliza, eiacPoliza));
+                    var jsonCodeoscopic = JsonConvert.SerializeObject(new clasesPolizas.CodeoscopicV5(poliza, polizaExtendida, eiacPoliza));
 
                     nuevaPoliza.ficheros = new ficheros()
                     {
                         Fecha = DateTime.Now,
                         idTipo = bd.enumeraciones.First(x => x.Codigo == "TIPFIC.PRESUPUESTO").idEnumeracion,
                         NombreFichero = "avant2.json",
-                        Fichero = System.Text.Encoding.Unicode.GetBytes(codeoscopic),
+                        Fichero = System.Text.Encoding.Unicode.GetBytes(jsonCodeoscopic),
                         Descripcion = "Documentos JSON de Avant2"
                     };
 
@@ -925,7 +925,7 @@ namespace AccesoAvantRestApi
                         // An empty document type and false for sending by email ask for the
                         // documents without emailing them. A failure is logged and rethrown, which
                         // aborts the import after the policy has already been saved.
-                        documentos = await SolicitarDocumentosDeLaAseguradoraPorNumeroDePolizaAsync(strPoliza, strTipoDocumento, enviarPorCorreo);
+                        documentos = await SolicitarDocumentosDeLaAseguradoraPorNumeroDePolizaAsync(polizaExtendida, strTipoDocumento, enviarPorCorreo);
                     }
                     catch (Exception ex)
                     {

@@ -563,13 +563,13 @@ namespace AccesoAvantRestApi {
             codigo = "0013";
             break;
           default:
-            var sConsulta = bd.companias.FirstOrDefault(x => x.Nombre.ToUpper().Contains(producto.ToUpper()));
+            var companiaEncontrada = bd.companias.FirstOrDefault(x => x.Nombre.ToUpper().Contains(producto.ToUpper()));
 
-            if (sConsulta == null) {
+            if (companiaEncontrada == null) {
               throw new Exception($"Compañía no encontrada '{producto}'");
             }
 
-            codigo = sConsulta.Codigo;
+            codigo = companiaEncontrada.Codigo;
 
             break;
         }

@@ -28,25 +28,25 @@ namespace AccesoAvantRestApi
         internal static string tokenAPI = "";
         private static string urlMain;
         private static string urlAutenti;
-        private static string userName;
-        private static string userPassword;
+        private static string clientId;
+        private static string clientSecret;
 
         public static void EstableceToken(gestionseltefenEntities bd)
         {
             // First throws if no enumeraciones row has the code CONF.AVANT2. Its four alphanumeric
             // columns hold, in order, the base URL, the token URL, the client id and the client
             // secret.
-            enumeraciones p = bd.enumeraciones.First(x => x.Codigo == "CONF.AVANT2");
-            urlMain = p.ValorAlfabetico1;
-            urlAutenti = p.ValorAlfabetico2;
-            userName = p.ValorAlfabetico3;
-            userPassword = p.ValorAlfabetico4;
+            enumeraciones configuracion = bd.enumeraciones.First(x => x.Codigo == "CONF.AVANT2");
+            urlMain = configuracion.ValorAlfabetico1;
+            urlAutenti = configuracion.ValorAlfabetico2;
+            clientId = configuracion.ValorAlfabetico3;
+            clientSecret = configuracion.ValorAlfabetico4;
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(urlAutenti);
             request.Method = "POST";
             // Client-credentials grant sent as a form body. The id and secret are appended
             // unencoded.
-            string postData = "grant_type=client_credentials&client_id=" + userName + "&client_secret=" + userPassword;
+            string postData = "grant_type=client_credentials&client_id=" + clientId + "&client_secret=" + clientSecret;
             var encoding = new ASCIIEncoding();
             var data = encoding.GetBytes(postData);
             request.ContentType = "application/x-www-form-urlencoded";
@@ -246,14 +246,14 @@ namespace AccesoAvantRestApi
                 // Only the date part is sent, so the time of day in the arguments has no effect.
                 string sFechaInicio = fechaInicio.ToString("yyyy-MM-dd");
                 string sFechaFin = fechaFinal.ToString("yyyy-MM-dd");
-                int np = 1;
-                List<DatosPoliza> lpt = new List<DatosPoliza>();
-                List<DatosPoliza> lp = new List<DatosPoliza>();
+                int numeroPagina = 1;
+                List<DatosPoliza> listadoTotal = new List<DatosPoliza>();
+                List<DatosPoliza> listadoPagina = new List<DatosPoliza>();
                 do
                 {
                     // Page numbers start at 1 and each page holds at most 100 entries.
                     string url = urlMain +
-                        "/insurances?fromDate=" + sFechaInicio + "&toDate=" + sFechaFin + "&policyApplicationSubmitted=true&policyApplicationStatusIds=Approved&pageSize=100&pageNumber=" + np.ToString();
+                        "/insurances?fromDate=" + sFechaInicio + "&toDate=" + sFechaFin + "&policyApplicationSubmitted=true&policyApplicationStatusIds=Approved&pageSize=100&pageNumber=" + numeroPagina.ToString();
 
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                     request.Method = "GET";
@@ -268,17 +268,17 @@ namespace AccesoAvantRestApi
                     StreamReader objReader = new StreamReader(strReader);
                     string responseBody = objReader.ReadToEnd();
 
-                    lp = JsonConvert.DeserializeObject<List<DatosPoliza>>(responseBody);
-                    if (lp.Count > 0)
-                        lpt.AddRange(lp);
+                    listadoPagina = JsonConvert.DeserializeObject<List<DatosPoliza>>(responseBody);
+                    if (listadoPagina.Count > 0)
+                        listadoTotal.AddRange(listadoPagina);
 
-                    logs.GeneraLog(null, null, 0, null, "insurances" + np.ToString(), null, false,
+                    logs.GeneraLog(null, null, 0, null, "insurances" + numeroPagina.ToString(), null, false,
                         "AccesoAvantRest");
-                    np++;
+                    numeroPagina++;
                 }
-                while (lp.Count()!=0);
+                while (listadoPagina.Count()!=0);
 
-                return lpt;
+                return listadoTotal;
             }
             catch (Exception exception)
             {
@@ -390,13 +390,13 @@ namespace AccesoAvantRestApi
             {
                 string sFechaInicio = fechaInicio.ToString("yyyy-MM-dd");
                 string sFechaFin = fechaFinal.ToString("yyyy-MM-dd");
-                int np = 1;
-                List<DatosPoliza> lpt = new List<DatosPoliza>();
-                List<DatosPoliza> lp = new List<DatosPoliza>();
+                int numeroPagina = 1;
+                List<DatosPoliza> listadoTotal = new List<DatosPoliza>();
+                List<DatosPoliza> listadoPagina = new List<DatosPoliza>();
                 do
                 {
                     string url = urlMain +
-                        "/insurances?id=" + id + "&fromDate=" + sFechaInicio + "&toDate=" + sFechaFin + "&policyApplicationSubmitted=true&policyApplicationStatusIds=Approved&pageSize=100&pageNumber=" + np.ToString();
+                        "/insurances?id=" + id + "&fromDate=" + sFechaInicio + "&toDate=" + sFechaFin + "&policyApplicationSubmitted=true&policyApplicationStatusIds=Approved&pageSize=100&pageNumber=" + numeroPagina.ToString();
 
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                     request.Method = "GET";
@@ -411,15 +411,15 @@ namespace AccesoAvantRestApi
                     StreamReader objReader = new StreamReader(strReader);
                     string responseBody = objReader.ReadToEnd();
 
-                    lp = JsonConvert.DeserializeObject<List<DatosPoliza>>(responseBody);
-                    if (lp.Count > 0)
-                        lpt.AddRange(lp);
+                    listadoPagina = JsonConvert.DeserializeObject<List<DatosPoliza>>(responseBody);
+                    if (listadoPagina.Count > 0)
+                        listadoTotal.AddRange(listadoPagina);
 
-                    np++;
+                    numeroPagina++;
                 }
-                while (lp.Count()!=0);
+                while (listadoPagina.Count()!=0);
 
-                return lpt;
+                return listadoTotal;
             }
             catch (Exception exception) { throw new Exception("Fallo en obtener polizas emitidas: " + exception.Message, exception); }
         }

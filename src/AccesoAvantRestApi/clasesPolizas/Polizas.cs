@@ -41,9 +41,9 @@ namespace AccesoAvantRestApi.clasesPolizas
                     try {
                         // The insurer is looked up by the vendor name of the first application's
                         // quote product, together with that application's policy number.
-                        companias x = Utilidades.ObtenerCompania(_bd, policyApplications[0].quote.product.vendor.name, policyApplications.First().policyNumber);
-                        ramos s = Utilidades.ObtenerRamo(_bd, insuranceLine.id, x.idCompania);
-                        return AccesoAvantRest.ApañarNúmeroPóliza(x, s, policyApplications[0].policyNumber).ToUpper();
+                        companias compania = Utilidades.ObtenerCompania(_bd, policyApplications[0].quote.product.vendor.name, policyApplications.First().policyNumber);
+                        ramos ramo = Utilidades.ObtenerRamo(_bd, insuranceLine.id, compania.idCompania);
+                        return AccesoAvantRest.ApañarNúmeroPóliza(compania, ramo, policyApplications[0].policyNumber).ToUpper();
                     } catch (Exception ex) {
                         throw new Exception(ex.Message,ex);
                     }
