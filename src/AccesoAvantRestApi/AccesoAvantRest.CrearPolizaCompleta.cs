@@ -138,10 +138,10 @@ namespace AccesoAvantRestApi
                             // Omitimos esta parte, solo es para informar en los logs, no merece la pena tocar nada crítico
                         }
 
-                        // This sets the local variables to null only to drop the references. It
-                        // has no other effect.
                         bdGestionSeltefen.Utilidades.AñadeLogNombre("Avant2", tsl5.Enumeraciones.TipoLog.Aviso, strAsunto, strbInformeDeError.ToString(), true);
 
+                        // This sets the local variables to null only to drop the references. It
+                        // has no other effect.
                         strAsunto = null;
                         strbInformeDeError = null;
                         #endregion ------ No está llegando el objeto "GestionCobro" --> lo notificamos a mis compañeros por Slack y lo escribimos en la tabla de logs --------
