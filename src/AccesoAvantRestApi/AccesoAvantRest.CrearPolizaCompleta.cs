@@ -103,7 +103,7 @@ namespace AccesoAvantRestApi
                     bool IBANCorrecto = false;
                     // The lookup is case-insensitive on both sides. The value is only used to add
                     // the quotation id to the warnings below.
-                    clasesPolizas.PolizasXML.OtrosDatos xDatoCodigo = eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault();
+                    clasesPolizas.PolizasXML.OtrosDatos otroDatoQuotationID = eiacPoliza.OtrosDatos.Where(x => x.IdDato.ToLower() == "avantQuotaionId".ToLower()).FirstOrDefault();
                     if (eiacPoliza.GestionCobro != null && eiacPoliza.GestionCobro.DatosFormaPago != null)
                     {
                         // Without DatosCuentaCorriente the IBAN stays null and is reported as not
@@ -118,7 +118,7 @@ namespace AccesoAvantRestApi
                         // down.
                         Utilidades.NotificarProblemaSeltefenSegunRamo(
                             $"Avant2: No ha llegado el IBAN",
-                            $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}");
+                            $"Avant2: No ha llegado el IBAN en la poliza nº {numeroPolizaMultitarificador} con número de presupuesto en Avant2 {otroDatoQuotationID?.ValorSubdato}");
 
                         string strAsunto = "No está llegando el objeto \"DatosFormaPago\"";
                         StringBuilder strbInformeDeError = new StringBuilder();
@@ -128,9 +128,9 @@ namespace AccesoAvantRestApi
                         {
                             // int.Parse throws on text that is not numeric. The empty catch only
                             // skips adding the QuotationID line to the log.
-                            if (xDatoCodigo != null && int.Parse(xDatoCodigo.ValorSubdato) > 0)
+                            if (otroDatoQuotationID != null && int.Parse(otroDatoQuotationID.ValorSubdato) > 0)
                             {
-                                strbInformeDeError.AppendFormat("{0}QuotationID: `{1}`", Environment.NewLine, xDatoCodigo.ValorSubdato);
+                                strbInformeDeError.AppendFormat("{0}QuotationID: `{1}`", Environment.NewLine, otroDatoQuotationID.ValorSubdato);
                             }
                         }
                         catch
@@ -208,7 +208,7 @@ namespace AccesoAvantRestApi
                     {
                         Utilidades.NotificarProblemaSeltefenSegunRamo(
                             $"Avant2: Ha llegado un IBAN que no es válido.",
-                            $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPolizaMultitarificador}, con número de presupuesto en Avant2 {xDatoCodigo?.ValorSubdato}.");
+                            $"Avant2: Ha llegado un IBAN que no es válido en la poliza nº {numeroPolizaMultitarificador}, con número de presupuesto en Avant2 {otroDatoQuotationID?.ValorSubdato}.");
 
                         string strAsunto = "Ha llegado un IBAN que no es válido";
                         StringBuilder strbInformeDeError = new StringBuilder();
@@ -219,9 +219,9 @@ namespace AccesoAvantRestApi
                         {
                             // This uses the same tolerant parse as above. A non-numeric quotation
                             // id is left out of the log instead of failing.
-                            if (xDatoCodigo != null && int.Parse(xDatoCodigo.ValorSubdato) > 0)
+                            if (otroDatoQuotationID != null && int.Parse(otroDatoQuotationID.ValorSubdato) > 0)
                             {
-                                strbInformeDeError.AppendFormat("{0}QuotationID: `{1}`", Environment.NewLine, xDatoCodigo.ValorSubdato);
+                                strbInformeDeError.AppendFormat("{0}QuotationID: `{1}`", Environment.NewLine, otroDatoQuotationID.ValorSubdato);
                             }
                         }
                         catch
